@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Game modes a player can choose.
+/// </summary>
+public enum GameMode
+{
+	FreeMode,
+	CareerMode
+}
