@@ -26,7 +26,7 @@ public class BuildTests
 		Game.Load(4, 1);
 		CheckPointManager manager = Game.Get<CheckPointManager>();
 		Assert.Equal(60f, manager.getDistancefromSpecificCheckPoint(0, new Vector3(0f, 0f, 40f)), 3);
-		Assert.Equal(-10f, manager.getDistancefromSpecificCheckPoint(5, Vector3.zero));
+		Assert.Equal(-10f, manager.getDistancefromSpecificCheckPoint(5, new Vector3()));
 		Assert.Equal(65f, manager.getTotalTimeOfLevel());
 	}
 }

@@ -93,10 +93,10 @@ public class ComponentTests
 			menu.text = menu.gameObject.AddComponent<TextMesh>();
 			menu.audioSource = menu.gameObject.AddComponent<AudioSource>();
 			menu.mainMenuButton = Obj("mainMenuButton");
-			menu.mainMenuButton.transform.localPosition = new Vector3(-3f, 0f, 0f);
-			menu.mainMenuButton.AddComponent<BoxCollider>();
 			menu.restartButton = Obj("restartButton");
+			menu.mainMenuButton.transform.localPosition = new Vector3(-3f, 0f, 0f);
 			menu.restartButton.transform.localPosition = new Vector3(3f, 0f, 0f);
+			menu.mainMenuButton.AddComponent<BoxCollider>();
 			menu.restartButton.AddComponent<BoxCollider>();
 		});
 		Host.Step();

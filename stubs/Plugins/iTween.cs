@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour {
 
-	public enum EaseType { linear, easeInBack, easeOutBack, easeOutElastic, easeInOutSine }
+	public enum EaseType { easeInBack, easeOutBack, easeOutElastic, easeInOutSine }
 	public enum LoopType { none }
 
 	/// <summary>One running tween per kind: 0 moves, 1 scales; a new one replaces the old.</summary>

@@ -11,12 +11,11 @@ namespace UnityEngine
 		public static float deltaTime;
 		/// <summary>Scales deltaTime, Invoke and WaitForSeconds; 0 freezes them.</summary>
 		public static float timeScale = 1f;
-		public static float time { get { return (float)Host.time; } }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None, Escape, Return, Space }
+	public enum KeyCode { None, Escape }
 
 	public struct Touch
 	{
@@ -88,7 +87,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScreenOrientation { Portrait, Landscape }
+	public enum ScreenOrientation { Landscape }
 
 	public static class Screen
 	{

@@ -40,8 +40,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -64,7 +62,7 @@ namespace UnityEngine
 					&& Slab(ray.origin.y, ray.direction.y, min.y, max.y, ref near, ref far)
 					&& Slab(ray.origin.z, ray.direction.z, min.z, max.z, ref near, ref far);
 				if (hit && near < hitInfo.distance)
-					hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+					hitInfo = new RaycastHit { collider = c, distance = near };
 			}
 			return hitInfo.collider != null;
 		}
