@@ -59,6 +59,11 @@ namespace UnityEngine
 			return components.OfType<T>().FirstOrDefault();
 		}
 
+		internal MonoBehaviour[] Behaviours()
+		{
+			return components.OfType<MonoBehaviour>().ToArray();
+		}
+
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return Host.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
@@ -237,8 +242,9 @@ namespace UnityEngine
 			finally { building = false; }
 			foreach (GameObject o in objects.ToArray())
 				if (o.activeInHierarchy)
-					foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToArray())
-						Wake(b);
+					foreach (MonoBehaviour b in o.Behaviours())
+						if (!b.awoken)
+							Wake(b);
 		}
 
 		public static void Reset()
@@ -278,7 +284,7 @@ namespace UnityEngine
 
 		internal static void Send(GameObject go, string name, object arg)
 		{
-			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray())
+			foreach (MonoBehaviour b in go.Behaviours())
 				Call(b, name, arg);
 		}
 
@@ -294,7 +300,7 @@ namespace UnityEngine
 
 		internal static void Activated(GameObject go, bool on)
 		{
-			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray())
+			foreach (MonoBehaviour b in go.Behaviours())
 			{
 				if (on)
 					Wake(b);
@@ -311,7 +317,7 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Live()
 		{
-			return objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+			return objects.ToArray().SelectMany(o => o.Behaviours()).ToArray();
 		}
 
 		static void Tick(string message)
