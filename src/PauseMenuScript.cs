@@ -70,5 +70,10 @@ public class PauseMenuScript : MonoBehaviour
 			else
 				Application.LoadLevel ("Level_1");
 		}
+		if (mhit.collider.gameObject == resumeButton.gameObject)
+		{
+			Time.timeScale = 1.0f;
+			gameObject.SetActive (false);
+		}
 	}
 }

@@ -94,17 +94,20 @@ public class ComponentTests
 			menu.audioSource = menu.gameObject.AddComponent<AudioSource>();
 			menu.mainMenuButton = Obj("mainMenuButton");
 			menu.restartButton = Obj("restartButton");
+			menu.resumeButton = Obj("resumeButton");
 			menu.mainMenuButton.transform.localPosition = new Vector3(-3f, 0f, 0f);
 			menu.restartButton.transform.localPosition = new Vector3(3f, 0f, 0f);
+			menu.resumeButton.transform.localPosition = new Vector3(0f, 3f, 0f);
 			menu.mainMenuButton.AddComponent<BoxCollider>();
 			menu.restartButton.AddComponent<BoxCollider>();
+			menu.resumeButton.AddComponent<BoxCollider>();
 		});
 		Host.Step();
 		return menu;
 	}
 
 	[Fact]
-	public void PauseMenuShowsTheMissionAndItsButtonsLoadTheirScenes()
+	public void PauseMenuShowsTheMissionResumesAndItsButtonsLoadTheirScenes()
 	{
 		Game.Reset();
 		GameConstants.levelNo = 3;
@@ -127,6 +130,13 @@ public class ComponentTests
 		Game.Do("click restartButton");
 		Assert.Equal(-1, Application.loadedLevel);
 		Assert.Contains("no scene Level_0", Game.output.ToString());
+
+		Game.Reset();
+		PauseMenuScript menu = PauseMenu();
+		Time.timeScale = 0f;
+		Game.Do("click resumeButton");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(menu.gameObject.activeSelf);
 	}
 
 	[Fact]
