@@ -43,20 +43,17 @@ Debug.Log("Smooth Rot");
 					ray = FrontViewCamera.ScreenPointToRay(Input.GetTouch(i).position);
 					rotx-=Input.GetTouch(i).deltaPosition.x * speed;
 					roty-=Input.GetTouch(i).deltaPosition.y * speed;
-					// Only the vertical angle is clamped; rotx grows without limit, and minRotx
-					// and maxRotx are never applied.
+					rotx = Mathf.Clamp(rotx, minRotx , maxRotx);
 					roty = Mathf.Clamp(roty, minRotY , maxRoty);
 				}
 
 			Debug.Log ("rotx "+rotx);
-			// Smoothing runs only on frames that have touches, so the rotation stops easing the
-			// moment the fingers lift.
-			xSmooth = Mathf.SmoothDamp (xSmooth, rotx, ref xVelocity, smoothTime);
-			ySmooth = Mathf.SmoothDamp (ySmooth, roty, ref yVelocity, smoothTime);
-			transform.localEulerAngles = new Vector3 (ySmooth, -xSmooth, 0);
-
 			}
 		}
+		// Smoothing runs every frame, so the rotation keeps easing to its target after the fingers lift.
+		xSmooth = Mathf.SmoothDamp (xSmooth, rotx, ref xVelocity, smoothTime);
+		ySmooth = Mathf.SmoothDamp (ySmooth, roty, ref yVelocity, smoothTime);
+		transform.localEulerAngles = new Vector3 (ySmooth, -xSmooth, 0);
 			
 
 	}
