@@ -1,9 +1,9 @@
 using UnityEngine;
+using System.Collections;
 
 public class SoundManager : MonoBehaviour {
 	
 	public GamePlayBridge gamePlayeBridge;
-	private AudioClip soundClip;
 	public AudioClip clickSound;
 	public AudioSource effectSound;
 	public AudioSource engineSound;
@@ -18,15 +18,14 @@ public class SoundManager : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Only one clip is held, so a second call before the first delay runs replaces the clip both
-	/// Invokes will play.
+	/// Each call waits for its own delay and plays its own clip.
 	/// </summary>
 	public void playSoundEffect(AudioClip soundClip,float delayTime){
-		this.soundClip = soundClip;
-		Invoke("playSound",delayTime);
+		StartCoroutine(playSound(soundClip,delayTime));
 	}
 	
-	private void playSound(){
+	private IEnumerator playSound(AudioClip soundClip,float delayTime){
+		yield return new WaitForSeconds(delayTime);
 		effectSound.PlayOneShot(soundClip);
 	}
 	
