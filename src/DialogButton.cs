@@ -48,7 +48,7 @@ public class DialogButton : MonoBehaviour
         px = transform.localScale.x;
         py = transform.localScale.y;
 
-        render = gameObject.GetComponent<SpriteRenderer>().renderer as SpriteRenderer;
+        render = gameObject.GetComponent<SpriteRenderer>();
     }
     public void SetActive(bool s)
     {
@@ -86,10 +86,6 @@ public class DialogButton : MonoBehaviour
         {
             Ray ray = cam.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
-            Vector2 temp = new Vector2();
-
-            temp.x = Input.mousePosition.x;
-            temp.y = Screen.height - Input.mousePosition.y;
 
             if (Input.GetMouseButtonDown(0))
             {
@@ -188,11 +184,11 @@ public class DialogButton : MonoBehaviour
     /// </summary>
     public void makeMultiresolution(bool MultiresScale,bool MultiresPosition)
     {
-        float trueW = (float)Screen.width;
-        float trueH = (float)Screen.height;
+        float trueW = Screen.width;
+        float trueH = Screen.height;
 
-        float localW = (float)transform.localScale.x;
-        float localH = (float)transform.localScale.y;
+        float localW = transform.localScale.x;
+        float localH = transform.localScale.y;
 
         // Example at 1280x720: 640/960 * 1280/720 ≈ 1.185, so an x scale of 1 becomes about 1.19.
         float 	scaleX = localW * DefaultScreenHeight / DefaultScreenWidth * trueW / trueH;
@@ -203,7 +199,7 @@ public class DialogButton : MonoBehaviour
 
           if (MultiresPosition)
           {
-            float local = (float)transform.localPosition.x;
+            float local = transform.localPosition.x;
 
             float newX = local * DefaultScreenHeight / DefaultScreenWidth * trueW / trueH;
 
