@@ -10,8 +10,8 @@ public class BoatController : MonoBehaviour {
 	struct FountainParticlesParams{
 		public float minSize;
 		public float maxSize;
-		public float minEmisionRate;
-		public float maxEmissionRate;
+		public float minEnergy;
+		public float maxEnergy;
 	}
 	
 	public GamePlayBridge gamePlayeBridge;
@@ -22,16 +22,16 @@ public class BoatController : MonoBehaviour {
 	public ParticleEmitter particleFountain;
 	public ParticleEmitter splash;
 	public GameObject[] boats;
-	FountainParticlesParams fPP;
+	FountainParticlesParams savedFountain;
 
 	/// <summary>
 	/// Reads the fountain values before any collision callback can overwrite them.
 	/// </summary>
 	void Start () {
-		fPP.minSize = particleFountain.minSize;
-		fPP.maxSize = particleFountain.maxSize;
-		fPP.minEmisionRate = particleFountain.minEnergy;
-		fPP.maxEmissionRate = particleFountain.maxEnergy;
+		savedFountain.minSize = particleFountain.minSize;
+		savedFountain.maxSize = particleFountain.maxSize;
+		savedFountain.minEnergy = particleFountain.minEnergy;
+		savedFountain.maxEnergy = particleFountain.maxEnergy;
 		for(int i=0;i<boats.Length;i++){
 			boats[i].SetActive(false);
 		}
@@ -72,10 +72,10 @@ public class BoatController : MonoBehaviour {
 				particleFountain.minEnergy = 1f;
 				particleFountain.maxEnergy = 1.2f;
 			}else{
-				particleFountain.minSize = fPP.minSize;
-				particleFountain.maxSize = fPP.maxSize;
-				particleFountain.minEnergy = fPP.minEmisionRate;
-				particleFountain.maxEnergy = fPP.maxEmissionRate;
+				particleFountain.minSize = savedFountain.minSize;
+				particleFountain.maxSize = savedFountain.maxSize;
+				particleFountain.minEnergy = savedFountain.minEnergy;
+				particleFountain.maxEnergy = savedFountain.maxEnergy;
 			}
 		}
  	}
