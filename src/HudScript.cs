@@ -12,7 +12,7 @@ public class HudScript : MonoBehaviour {
 	
 	
 	[HideInInspector] public float time;
-	private float minutes ;
+	private float seconds ;
 	private bool isLevelCompletedSuccessful = false;
 	[HideInInspector] public bool isGameOver = false;
 	[HideInInspector] public bool isGamePaused = false;
@@ -30,9 +30,9 @@ public class HudScript : MonoBehaviour {
 		isGamePaused = false;
 		// time is the level's countdown in seconds.
 		time = gamePlayBridge.checkPointManager.getTotalTimeOfLevel();
-		minutes = Mathf.Floor (time);
+		seconds = Mathf.Floor (time);
 		// Shown as minutes:seconds without padding; 125 seconds reads "2:5".
-		timeText.text = (((int)minutes/60) + ":" + ((int)minutes%60));
+		timeText.text = (((int)seconds/60) + ":" + ((int)seconds%60));
  		pauseButton.GetComponent<DialogButton>().TouchDown_Click_Event += onPauseButtonClicked;
 		GoogleAnalytics.instance.SendlogForView(GameAnalytics_Views.GamePlay);
 	}
@@ -46,13 +46,13 @@ public class HudScript : MonoBehaviour {
 		if(isGamePaused)
 			return;
 		time -= Time.deltaTime;
- 		minutes = Mathf.Floor (time);
+ 		seconds = Mathf.Floor (time);
  		// Time is up only after time goes below 0, so "0:0" stays for a full second.
- 		if (minutes < 0) {
+ 		if (seconds < 0) {
 			timesUp();
 		}
 		else
-			timeText.text = (((int)minutes/60) + ":" + ((int)minutes%60));
+			timeText.text = (((int)seconds/60) + ":" + ((int)seconds%60));
 	}
 	
 	public void hidePositionText(){
