@@ -25,8 +25,8 @@ public class RaceManager : MonoBehaviour {
 
 		transform.GetChild(GameConstants.levelNo).gameObject.SetActive(true);
 
-		GameObject currenctLeanArea = transform.GetChild(GameConstants.levelNo).GetChild(0).gameObject;
-		totalBoats = currenctLeanArea.transform.childCount;
+		GameObject rivalBoats = transform.GetChild(GameConstants.levelNo).GetChild(0).gameObject;
+		totalBoats = rivalBoats.transform.childCount;
 		// Counts the player too, so 3 rivals give 4 race boats.
 		GameConstants.totalRaceBoats = totalBoats+1;
 
@@ -47,7 +47,7 @@ public class RaceManager : MonoBehaviour {
 		boats=new GameObject[totalBoats];
 		for(int i=0; i<totalBoats; i++)
 		{
-			boats[i]=currenctLeanArea.transform.GetChild(i).gameObject;
+			boats[i]=rivalBoats.transform.GetChild(i).gameObject;
 			boats[i].GetComponent<BoatRaceController>().raceManger=this;
 			boats[i].GetComponent<BoatRaceController>().position=i+1;
 		}
@@ -73,8 +73,6 @@ public class RaceManager : MonoBehaviour {
 		// Starts at last place and moves up one for each unfinished rival that is behind; finished
 		// rivals always stay ahead.
 		int position=totalBoats+1;
-
-		int playerCheckpoint=gamePlayeBridge.checkPointManager.getCurrentCheckPointIndex();
 
 		for(int i=0; i<totalBoats; i++)
 		{
