@@ -35,10 +35,10 @@ public class VehicleSelectionScript : MonoBehaviour {
 		// Selection always restarts at the first vehicle, so the left button starts hidden.
 		GameConstants.vehiclIndex=0;
 
-		leftButton.GetComponent<DialogButton>().TouchDown_Click_Event += onLeftButtonClicked;
-		rightButton.GetComponent<DialogButton>().TouchDown_Click_Event += onRightButtonClicked;
-		nextButton.GetComponent<DialogButton>().TouchDown_Click_Event += onNextButtonClicked;
-		backButton.GetComponent<DialogButton>().TouchDown_Click_Event += onBackButtonClicked;
+		leftButton.TouchDown_Click_Event += onLeftButtonClicked;
+		rightButton.TouchDown_Click_Event += onRightButtonClicked;
+		nextButton.TouchDown_Click_Event += onNextButtonClicked;
+		backButton.TouchDown_Click_Event += onBackButtonClicked;
 
 		toggleVehicles(true);
 
