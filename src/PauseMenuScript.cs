@@ -52,14 +52,14 @@ public class PauseMenuScript : MonoBehaviour
 	{
 		audioSource.PlayOneShot (clickSound);
 
-		if (mhit.collider.gameObject == mainMenuButton.gameObject)
+		if (mhit.collider.gameObject == mainMenuButton)
 		{
 			MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 			// Time.timeScale persists across scene loads, so it is reset to 1 before leaving.
 			Time.timeScale = 1.0f;
 			Application.LoadLevel ("Main Menu");
 		}
-		if (mhit.collider.gameObject == restartButton.gameObject)
+		if (mhit.collider.gameObject == restartButton)
 		{
 			MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 			Time.timeScale = 1.0f;
@@ -70,7 +70,7 @@ public class PauseMenuScript : MonoBehaviour
 			else
 				Application.LoadLevel ("Level_1");
 		}
-		if (mhit.collider.gameObject == resumeButton.gameObject)
+		if (mhit.collider.gameObject == resumeButton)
 		{
 			Time.timeScale = 1.0f;
 			gameObject.SetActive (false);
