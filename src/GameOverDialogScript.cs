@@ -30,7 +30,7 @@ public class GameOverDialogScript : MonoBehaviour {
 	/// handler twice.
 	/// </summary>
 	void OnEnable(){
-		if(PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag) != 1)
+		if(PlayerPrefs.GetInt("showAds") != 1)
 		{
 			removeads.SetActive(true);
 		}
